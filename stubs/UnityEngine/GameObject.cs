@@ -94,7 +94,7 @@ namespace UnityEngine
             return component;
         }
 
-        public T GetComponent<T>() => Array.Find(GetComponents<T>(), c => true);
+        public T GetComponent<T>() => (T)(object)components.Find(c => c is T);
         public T[] GetComponents<T>() => components.FindAll(c => c is T).ConvertAll(c => (T)(object)c).ToArray();
 
         public T[] GetComponentsInChildren<T>()
