@@ -216,6 +216,8 @@ public class MenuGameOverCtrl : MenuBaseCtrl
     private void ShowRewardBtn()
     {
         rewardBtnContainer.SetActive(true);
+        rewardBtn.SetActive(true);
+        waitting.SetActive(false);
         btnsContainer.anchoredPosition = new Vector2(0f, 0f);
     }
 

@@ -95,6 +95,9 @@ public class JobTests : SceneTest
         Assert.Equal(25, Setting.GetCoin());
         Assert.Equal("25", TextOf("menuGameOver/coinTxt"));
         Assert.Equal(4, Printed("sound: rewardCoin"));
+        Run("wait 3", "tap BattleCtrl GameOver", "wait 1.1");
+        Assert.True(Active("rewardBtn"));
+        Assert.False(Active("waitting"));
         Run("tap menuGameOver OnTouchBtnRate");
         Assert.Equal(1, Printed("open url: market://details?id=" + Setting.PackageName));
         Run("key Escape", "wait 0.1");
