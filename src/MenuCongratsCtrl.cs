@@ -39,7 +39,7 @@ public class MenuCongratsCtrl : MenuBaseCtrl
         // Example: num 2048 gives "Congratulations!\nYou have achieved 2048.".
         congratsTxt.text = "Congratulations!\nYou have achieved " + num + ".";
 
-        speedUpTxt.gameObject.SetActive(false);
+        speedUpTxt.gameObject.SetActive(isSpeedUp);
 
         // Starts half transparent and fades to fully opaque over one second.
         canvasGroup.alpha = 0.5f;
