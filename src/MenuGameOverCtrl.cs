@@ -124,7 +124,7 @@ public class MenuGameOverCtrl : MenuBaseCtrl
                 {
                     // The rate prompt comes on every tenth play until the player rates or refuses;
                     // on those plays no interstitial is shown.
-                    if (Setting.GetPlayCount() % 10 == 0
+                    if (Setting.GetPlayCount() % Setting.PlayCountToRate == 0
                         && (!SocialUtil.IsRated()) && (!SocialUtil.IsNeverRate()))
                     {
                         MenuCtrl.Instance.menuRate.Show();

@@ -13,9 +13,6 @@ public static class Setting
 
     public const string PackageName = "com.evbedex.melteria.merge.shoot.block.puzzle2048";
     public const int PlayCountToShowAds = 3;
-    /// <summary>
-    /// Not used by the game-over rate check, which uses a literal 10.
-    /// </summary>
     public const int PlayCountToRate = 10;
     public const int CoinByRewardedAds = 25;
 
