@@ -112,14 +112,14 @@ public class MenuContinueCtrl : MenuBaseCtrl
     {
         // Smooth per-frame fill, separate from the whole-second counter; 10 seconds drains from 1
         // to 0.
-        float tCounter = (float)TimeCount;
+        float tCounter = TimeCount;
         while (tCounter > 0f)
         {
             if (!waitingPanel.activeSelf)
             {
                 tCounter -= Time.deltaTime;
                 // Clamped because the last frame can push tCounter below zero.
-                filledTimerImage.fillAmount = Mathf.Max(tCounter / (float)TimeCount, 0f);
+                filledTimerImage.fillAmount = Mathf.Max(tCounter / TimeCount, 0f);
             }
             yield return null;
         }
