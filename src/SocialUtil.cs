@@ -11,8 +11,7 @@ public class SocialUtil
     public static void Rate()
     {
         // Opens the Play Store listing; it is marked as rated as soon as the link is opened.
-        string url = "market://details?id=" + Setting.PackageName;
-        Application.OpenURL(url);
+        Application.OpenURL("market://details?id=" + Setting.PackageName);
         PlayerPrefs.SetInt(KeyRated, 1);
     }
 
