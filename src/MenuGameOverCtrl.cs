@@ -71,15 +71,15 @@ public class MenuGameOverCtrl : MenuBaseCtrl
         Sequence sequence = DOTween.Sequence();
         int count = 0;
         // The reward is spread across the child coins, each adding an equal share when it lands.
-        int totalCoin = animCoins.childCount;
+        int animCoinCount = animCoins.childCount;
 
         foreach (Transform coin in animCoins)
         {
             int seq = count + 1;
             // Integer division: with 25 coins and 4 children each step adds 6, so the last one is
             // forced to the full total.
-            int newCoin = oldCoin + Setting.CoinByRewardedAds / totalCoin * seq;
-            if (seq == totalCoin)
+            int newCoin = oldCoin + Setting.CoinByRewardedAds / animCoinCount * seq;
+            if (seq == animCoinCount)
             {
                 newCoin = oldCoin + Setting.CoinByRewardedAds;
             }
